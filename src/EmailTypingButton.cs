@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class EmailTypingButton : MonoBehaviour {
 
-	public SocialStatusHandler handler;
+	public EmailHandler handler;
 	private int lastTouchCount;
 
 	

@@ -6,6 +6,7 @@ public class TaskHandler : MonoBehaviour {
 	public PointsController pointControl;
 	public SoundController soundControl;
 	public BossAnimation Boss;
+	public BrushHandler brushHandler;
 
 	public tk2dButtonScript[] taskButtons;
 	public GameObject CompleteLayer;
@@ -42,6 +43,7 @@ public class TaskHandler : MonoBehaviour {
 	public void ShowTaskWithType(int type) {
 		gameObject.SetActive (true);
 		TaskPanels [type-1].TaskHasOpened ();
+		brushHandler.ShowBrushForType (type);
 
 		activePanel = type;
 		TaskPanelShowing = true;
@@ -73,6 +75,7 @@ public class TaskHandler : MonoBehaviour {
 		
 		// Relies on a prior ShowTaskWithType, because activePanel holds its one-based type.
 		TaskPanels [activePanel-1].TaskHasClosed ();
+		brushHandler.HideBrush ();
 		EnableIncompleteTaskButtons ();
 
 		
