@@ -105,13 +105,13 @@ public class DynamicAds : MonoBehaviour {
 		base.gameObject.transform.localScale = largeScale;
 		if (loadedAd && meshRender.enabled)
 		{
+			// The stored advert URL is used as a store package id.
+			Application.OpenURL("market://details?id=" + url);
+			GoogleAnalytics.Instance.LogEvent("EndScreen", "HouseAdClick", null, 0L);
 			if (isFullScreen)
 			{
 				Hide();
 			}
-			// The stored advert URL is used as a store package id.
-			Application.OpenURL("market://details?id=" + url);
-			GoogleAnalytics.Instance.LogEvent("EndScreen", "HouseAdClick", null, 0L);
 		}
 	}
 
