@@ -297,15 +297,7 @@ public static class Scene
 	{
 		Text(Make("heading", layer, 0f, 2.5f), heading);
 		tk2dTextMesh score = Text(Make("score", layer, 0f, 1.5f), "0");
-		StartButton again = Button<StartButton>("again", layer, -2.5f, -2.5f);
-		again.soundControl = sound;
-		again.GameLayer = game;
-		again.InstructionsLayer = layer;
-		again.TimeCntrl = time;
-		again.pointControl = points;
-		again.interstitalHandler = interstitials;
-		again.BossAnim = boss;
-		again.GirlAnim = girl;
+		StartButton again = Starter("again", layer, -2.5f);
 		again.targetObject = boss.gameObject;
 		again.messageName = "RestartGame";
 		ShowObjectOnPress menu = Button<ShowObjectOnPress>("menu", layer, 0f, -2.5f);
@@ -326,15 +318,24 @@ public static class Scene
 	private static void BuildInstructions()
 	{
 		Text(Make("how to play", instructions, 0f, 1f), "Do your beauty tasks, but don't let the boss see!");
-		StartButton start = Button<StartButton>("start", instructions, 0f, -2.5f);
+		Starter("start", instructions, 0f);
+	}
+
+	/// <summary>
+	/// A button that starts a round and hides the layer it is on.
+	/// </summary>
+	private static StartButton Starter(string name, GameObject layer, float x)
+	{
+		StartButton start = Button<StartButton>(name, layer, x, -2.5f);
 		start.soundControl = sound;
 		start.GameLayer = game;
-		start.InstructionsLayer = instructions;
+		start.InstructionsLayer = layer;
 		start.TimeCntrl = time;
 		start.pointControl = points;
 		start.interstitalHandler = interstitials;
 		start.BossAnim = boss;
 		start.GirlAnim = girl;
+		return start;
 	}
 
 	private static void BuildTitle()
@@ -362,13 +363,13 @@ public static class Scene
 			adverts[i].slotIdReference = "more" + (i + 1);
 		}
 
-		Button<InstructionsButton>("instructions", title, 0f, -1f).soundControl = sound;
+		InstructionsButton instructionsButton = Button<InstructionsButton>("instructions", title, 0f, -1f);
 		MoreGamesButton moreButton = Button<MoreGamesButton>("more games", title, -3f, -2.5f);
 		HighScoreButton scoresButton = Button<HighScoreButton>("high scores", title, 0f, -2.5f);
 		MuteButton mute = Button<MuteButton>("mute", title, 4.5f, 3.2f);
 		mute.GetComponent<tk2dSprite>().SetSprite("muteBtn");
 		ShowObjectOnPress parentsButton = Button<ShowObjectOnPress>("parents", title, 3f, -2.5f);
-		InstructionsButton instructionsButton = title.transform.FindChild("instructions").GetComponent<InstructionsButton>();
+		instructionsButton.soundControl = sound;
 		instructionsButton.interstitalHandler = interstitials;
 		instructionsButton.InstructionsLayer = instructions;
 		instructionsButton.TitleLayer = title;

@@ -1,6 +1,6 @@
 // Stand-in for NGUI's tweens: while enabled, each frame moves the tween's factor on by
 // deltaTime / duration and sets the value between from and to. A Once tween disables itself at
-// its end; Loop starts again; PingPong goes back and forth.
+// its end; PingPong goes back and forth.
 using UnityEngine;
 
 public abstract class UITweener : MonoBehaviour
@@ -8,7 +8,6 @@ public abstract class UITweener : MonoBehaviour
 	public enum Style
 	{
 		Once,
-		Loop,
 		PingPong
 	}
 
@@ -33,16 +32,8 @@ public abstract class UITweener : MonoBehaviour
 			enabled = false;
 			return;
 		}
-		if (style == Style.Loop)
-		{
-			factor -= (int)factor;
-			Sample(factor);
-		}
-		else
-		{
-			factor %= 2f;
-			Sample(factor <= 1f ? factor : 2f - factor);
-		}
+		factor %= 2f;
+		Sample(factor <= 1f ? factor : 2f - factor);
 	}
 
 	protected abstract void Sample(float t);

@@ -45,7 +45,6 @@ namespace UnityEngine
 	{
 		public Collider collider;
 		public Vector3 point;
-		public float distance;
 
 		public Transform transform { get { return collider == null ? null : collider.transform; } }
 	}
@@ -90,7 +89,6 @@ namespace UnityEngine
 				{
 					nearest = distance;
 					hitInfo.collider = box;
-					hitInfo.distance = distance;
 					hitInfo.point = ray.origin + ray.direction * distance;
 				}
 			}

@@ -33,13 +33,6 @@ namespace UnityEngine
 		public float y;
 		public float z;
 
-		public Vector3(float x, float y)
-		{
-			this.x = x;
-			this.y = y;
-			z = 0f;
-		}
-
 		public Vector3(float x, float y, float z)
 		{
 			this.x = x;
@@ -90,11 +83,6 @@ namespace UnityEngine
 		public override int GetHashCode()
 		{
 			return x.GetHashCode() ^ y.GetHashCode() << 2 ^ z.GetHashCode() >> 2;
-		}
-
-		public override string ToString()
-		{
-			return "(" + x.ToString("0.00") + ", " + y.ToString("0.00") + ", " + z.ToString("0.00") + ")";
 		}
 	}
 
