@@ -48,7 +48,7 @@ public static class Scene
 		instructions = Make("Instructions", null, 0f, 0f);
 		instructions.SetActive(false);
 		game = Make("Game", null, 0f, 0f);
-		endAdverts = Make("EndAdverts", null, 0f, 0.3f);
+		endAdverts = Make("EndAdverts", null, 0f, 0f);
 		endAdverts.SetActive(false);
 		highScoreLayer = Make("HighScores", null, 0f, 0f);
 		highScoreLayer.transform.localPosition = new Vector3(0f, 0f, -3f);
