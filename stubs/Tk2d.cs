@@ -51,8 +51,7 @@ public class tk2dCamera : MonoBehaviour
 		{
 			Camera view = camera;
 			Vector3 eye = view.transform.position;
-			float halfWidth = view.orthographicSize * Screen.width / Screen.height;
-			return new Rect(eye.x - halfWidth, eye.y - view.orthographicSize, 2f * halfWidth, 2f * view.orthographicSize);
+			return new Rect(eye.x - view.halfWidth, eye.y - view.orthographicSize, 2f * view.halfWidth, 2f * view.orthographicSize);
 		}
 	}
 }
