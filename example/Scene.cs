@@ -303,6 +303,8 @@ public static class Scene
 		ShowObjectOnPress menu = Button<ShowObjectOnPress>("menu", layer, 0f, -2.5f);
 		menu.soundControl = sound;
 		menu.objectToShow = title;
+		menu.targetObject = boss.gameObject;
+		menu.messageName = "RestartGame";
 		menu.gameObject.AddComponent<HighScoresBackButton>().HighScoresLayer = layer;
 		HighScoreButton showScores = Button<HighScoreButton>("high scores", layer, 2.5f, -2.5f);
 		showScores.soundControl = sound;
@@ -384,7 +386,7 @@ public static class Scene
 		parents.AddComponent<ParentControlHandler>().soundControl = sound;
 
 		popupScript popup = rate.AddComponent<popupScript>();
-		Send("close", rate, 0f, -1f, rate, "closeRate");
+		Send("close", rate, 0f, 0.2f, rate, "closeRate");
 		instructionsButton.rateMe = popup;
 		YesNoDialogBox dialogBox = dialog.AddComponent<YesNoDialogBox>();
 		moreGamesScript moreGamesScreen = moreGames.AddComponent<moreGamesScript>();

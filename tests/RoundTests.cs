@@ -104,6 +104,24 @@ public class RoundTests
 	}
 
 	[Fact]
+	public void MenuAfterAnEndScreenLeadsToAFreshRound()
+	{
+		Play.Round(1);
+		Play.CompleteRound();
+		Play.Run("tap close ad; tap menu; tap instructions; tap start");
+		for (int i = 1; i <= 8; i++)
+		{
+			Assert.True(Play.Get<tk2dButtonScript>("task" + i).IsEnabled);
+			Assert.Equal("gameTaskButton", Play.Sprite("task" + i));
+		}
+		Play.Run("tap task3; tap nail1; tap nail2; tap nail3; tap nail4; tap nail5; tap close");
+		Assert.Equal(1500, Play.Points);
+		Play.Run("tap task1; wait 6.1; tap close ad; tap menu; tap instructions; tap start");
+		Assert.False(Play.Shown("Boss/fired"));
+		Assert.True(Play.Shown("Boss/main/face"));
+	}
+
+	[Fact]
 	public void ATutorialHandShowsOnEachOpenPulsesAndHidesAfterUse()
 	{
 		Play.Round(1);

@@ -108,6 +108,9 @@ public class RuleTests
 		Play.Run("tap instructions; tap start; tap task1; wait 6.1; tap menu");
 		Assert.Equal(2, Play.Count("dialog: "));
 		Assert.True(Play.Shown("Rate"));
+		Play.Run("tap instructions");
+		Assert.False(Play.Shown("Rate"));
+		Assert.True(Play.Shown("Instructions/start"));
 		Play.Restart(1);
 		Play.Run("tap instructions; tap start; tap task1; wait 6.1; tap close ad; tap menu");
 		Play.Run("tap instructions; tap start; tap task1; wait 6.1; tap menu");
