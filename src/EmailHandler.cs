@@ -56,6 +56,7 @@ public class EmailHandler : TaskLayer {
 
 	public void EmailHasBeenSent (){
 		taskHandler.CompletedTask (1); // Completed Task 1
+		SendButton.SetActive (false);
 	}
 
 	public override void TaskHasOpened (){

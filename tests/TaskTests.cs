@@ -29,7 +29,7 @@ public class TaskTests
 		Assert.False(Play.Shown("send"));
 		Play.Run("tap keyboard");
 		Assert.Equal("I am working very hard", Play.Text("reply/typed"));
-		Play.Run("tap send");
+		Play.Run("tap send; tap send");
 		Assert.Equal(1500, Play.Points);
 		Assert.Equal("gameCompleteTask", Play.Sprite("task2"));
 	}
