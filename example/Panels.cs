@@ -263,7 +263,6 @@ public static class Panels
 		mask.removalRadius = 8;
 		mask.transparencyNeededToComplete = 90f;
 		Scene.Send("peel", panel, -3.8f, -1f, mask.gameObject, "removeMaskPressed");
-		Scene.Send("paint", panel, -3.8f, -2f, mask.gameObject, "addMaskPressed");
 		FaceMaskTask task = Scene.Task<FaceMaskTask>(panel, number);
 		task.removableObject = mask;
 		return task;
