@@ -1,7 +1,8 @@
 // Stand-ins for the analytics plugin and the maker's button and ad library. There is no network:
-// analytics print what they would send, the AdMob manager has one interstitial once asked to make
-// them, the house-advert manager holds the adverts the host hands it as a download would, and the
-// Android dialog prints itself (the answer comes back to the game as YesNoCallback).
+// analytics print what they would send, the AdMob manager keeps one interstitial loaded once asked
+// to make them (showing one loads the next), the house-advert manager holds the adverts the host
+// hands it as a download would, and the Android dialog prints itself (the answer comes back to the
+// game as YesNoCallback).
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -45,8 +46,8 @@ public class AVAdMobManager
 
 	public void ShowAbMobIntersitial()
 	{
+		// The next one is loaded as this one shows, so one is ready for the next request.
 		Debug.Log("interstitial shown");
-		interstitialReady = false;
 	}
 }
 

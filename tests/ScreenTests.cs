@@ -86,7 +86,6 @@ public class ScreenTests
 	public void TheEndScreenShowsAndRecordsTheFinalScore()
 	{
 		Play.Round(1);
-		AVAdMobManager.Instance.CreateAdMobInterstitials();
 		Play.CompleteRound();
 		Play.Run("wait 0.1");
 		string score = Play.Text("Complete/score");
