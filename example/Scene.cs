@@ -291,7 +291,7 @@ public static class Scene
 	}
 
 	/// <summary>
-	/// The Complete or GameOver layer. Its FinishScoreHandler hides it on the first frame.
+	/// The Complete or GameOver layer. Its FinishScoreHandler hides it when the scene starts.
 	/// </summary>
 	private static void BuildEndLayer(GameObject layer, string heading)
 	{

@@ -18,9 +18,10 @@ public class FinishScoreHandler : MonoBehaviour
 
     private double lastTime = 0;
 
-	private void Start()
+	private void Awake()
 	{
-		// Moves the screen into place, then hides it until the game ends.
+		// Moves the screen into place, then hides it until the game ends; hidden in Awake, the
+		// loaded screen gets no OnEnable, so nothing is recorded before a game has finished.
 		transform.position = new Vector3(0f, 0f, 1.696f);
 		gameObject.SetActive(false);
 	}

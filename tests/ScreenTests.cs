@@ -92,6 +92,7 @@ public class ScreenTests
 		Assert.Equal(score, PlayerPrefs.GetInt("LocalHighScores0").ToString());
 		Assert.Equal("USER", PlayerPrefs.GetString("LocalHighScoreNames0"));
 		Assert.True(Play.Logged("analytics: event EndScreen / FinishedScore /  / " + score));
+		Assert.Equal(1, Play.Count("analytics: event EndScreen / FinishedScore"));
 		Assert.Equal(2, Play.Count("interstitial shown"));
 		Assert.True(Play.Get<MeshRenderer>("EndAdverts").enabled);
 		Assert.True(Play.Shown("EndAdverts/close ad"));
