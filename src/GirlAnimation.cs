@@ -38,7 +38,8 @@ public class GirlAnimation : MonoBehaviour {
 		if (bossOnScreen)
 		{
 			// Boss in view: only the typing pose shows, and the computer tween restarts from its
-			// start.
+			// start. A pending return from a slacking pose is stopped with the loop.
+			StopAllCoroutines();
 			ComputerAnim.ResetToBeginning();
 			ComputerAnim.enabled = true;
 			ComputerAnim.gameObject.SetActive(true);

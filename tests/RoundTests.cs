@@ -60,6 +60,12 @@ public class RoundTests
 			Play.Run("wait 0.5");
 		}
 		Assert.True(Play.Shown("Girl/typing"));
+		GirlAnimation girl = Play.Get<GirlAnimation>("Girl");
+		girl.SetBossIsOnScreen(false);
+		girl.SetBossIsOnScreen(true);
+		girl.ShowGirlFired();
+		Play.Run("wait 2.1");
+		Assert.False(Play.Shown("Girl/typing"));
 	}
 
 	[Fact]

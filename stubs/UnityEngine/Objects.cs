@@ -234,6 +234,11 @@ namespace UnityEngine
 			return Host.StartCoroutine(this, routine);
 		}
 
+		public void StopAllCoroutines()
+		{
+			Host.StopCoroutines(this);
+		}
+
 		public static void print(object message)
 		{
 			Debug.Log(message);
