@@ -46,6 +46,8 @@ public class KnittingDoubleItemsTask : Task
 				hasFinishedTask = true;
 				Cleared.SetActive(true);
 				SoundController.Instance.PlayClipImmediatley(SoundController.ClipName.taskComplete);
+				rightHand.GetComponent<TweenRotation>().enabled = false;
+				leftHand.GetComponent<TweenRotation>().enabled = false;
 				for(int i=0;i<knittedItems.Length;i++)
 				{
 					GameObject anObject = knittedItems[i];

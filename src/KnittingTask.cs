@@ -50,6 +50,10 @@ public class KnittingTask : Task {
 				hasFinishedTask = true;
 				Cleared.SetActive(true);
 				SoundController.Instance.PlayClipImmediatley(SoundController.ClipName.taskComplete);
+				// The last press may leave the item short of the end point and the hands moving.
+				knittedItem.transform.localPosition = new Vector3(knittedItem.transform.localPosition.x, endPoint.transform.localPosition.y, knittedItem.transform.localPosition.z);
+				rightHand.GetComponent<TweenRotation>().enabled = false;
+				leftHand.GetComponent<TweenRotation>().enabled = false;
 			}else
 			{
 			

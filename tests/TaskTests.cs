@@ -172,8 +172,10 @@ public class TaskTests
 	public void TwoItemsAreKnitted()
 	{
 		Play.Task(3, 2);
-		Play.Repeat("tap left; tap right", 41);
-		Play.Run("wait 0.1; tap close");
+		Play.Repeat("tap left; tap right", 21);
+		Play.Run("wait 0.1");
+		Assert.False(Play.Get<TweenRotation>("left hand").enabled);
+		Play.Run("tap close");
 		Assert.Equal(1500, Play.Points);
 	}
 
@@ -181,8 +183,11 @@ public class TaskTests
 	public void AScarfIsKnitted()
 	{
 		Play.Task(3, 3);
-		Play.Repeat("tap left; tap right", 11);
-		Play.Run("wait 2.2; tap close");
+		Play.Repeat("tap left; tap right", 10);
+		Play.Run("tap left; wait 2.2");
+		Assert.False(Play.Get<TweenRotation>("right hand").enabled);
+		Assert.Equal(-2f, Host.Find("scarf").transform.localPosition.y, 2);
+		Play.Run("tap close");
 		Assert.Equal(1500, Play.Points);
 	}
 
