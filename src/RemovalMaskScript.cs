@@ -98,7 +98,9 @@ public class RemovalMaskScript : MonoBehaviour {
 
 	public void updateObjectWithHitLocation(Vector3 hitLocation){
 		screen2DScreenLocation (hitLocation);
-		checkShouldDestroyed();
+		if(removeMask){
+			checkShouldDestroyed();
+		}
 	}
 
 	private void screen2DLocationInput(RaycastHit2D hit){
@@ -266,7 +268,7 @@ public class RemovalMaskScript : MonoBehaviour {
 		Vector2[] spriteUVs = faceMask.GetCurrentSpriteDef().uvs;
 		for (int x1 = centrePixelX - radius; x1 < centrePixelX + radius; x1++) {
 			for (int y1 = centrePixelY - radius; y1 < centrePixelY + radius; y1++) {
-				if(x1 > 0 && x1 < width && y1 > 0 && y1 < height){
+				if(x1 >= 0 && x1 < width && y1 >= 0 && y1 < height){
 					int actualx1 = (int)(x1 + spriteUVs[0].x*originalTexture.width);
 					int actualy1 = (int)(y1 + spriteUVs[0].y*originalTexture.height);
 
