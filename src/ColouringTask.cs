@@ -66,6 +66,7 @@ public class ColouringTask : Task {
 					}
 				}
 			}
+			previousInputPosition=Input.mousePosition;
 		}
 	}
 
