@@ -17,9 +17,9 @@ public class HighScoreHandler : MonoBehaviour
 
 	public GameObject completeLayer;
 
-	private int[] gameHighScores = new int[10];
+	private int[] gameHighScores = new int[numberOfScoresStored];
 
-	private string[] gameHighScoreNames = new string[10];
+	private string[] gameHighScoreNames = new string[numberOfScoresStored];
 
 	public void LoadScores()
 	{
@@ -30,7 +30,7 @@ public class HighScoreHandler : MonoBehaviour
 		}
 		else
 		{
-			for (int i = 0; i < 10; i++)
+			for (int i = 0; i < numberOfScoresStored; i++)
 			{
 				gameHighScores[i] = PlayerPrefs.GetInt("LocalHighScores" + i);
 				gameHighScoreNames[i] = PlayerPrefs.GetString("LocalHighScoreNames" + i);
@@ -57,7 +57,7 @@ public class HighScoreHandler : MonoBehaviour
 		gameHighScores[7] = 9000;
 		gameHighScores[8] = 8000;
 		gameHighScores[9] = 2500;
-		for (int i = 0; i < 10; i++)
+		for (int i = 0; i < numberOfScoresStored; i++)
 		{
 			gameHighScoreNames[i] = "CPU";
 			highScoreScores[i].text = gameHighScores[i].ToString();
@@ -72,7 +72,7 @@ public class HighScoreHandler : MonoBehaviour
 	/// </summary>
 	private void OnEnable()
 	{
-		for (int i = 0; i < 10; i++)
+		for (int i = 0; i < numberOfScoresStored; i++)
 		{
 			highScoreScores[i].text = gameHighScores[i].ToString();
 			highScoreNames[i].text = gameHighScoreNames[i];
@@ -106,7 +106,7 @@ public class HighScoreHandler : MonoBehaviour
 	/// </summary>
 	public void AddScore(int score, string name)
 	{
-		for (int i = 0; i < 10; i++)
+		for (int i = 0; i < numberOfScoresStored; i++)
 		{
 			if (score > gameHighScores[i] || (score == gameHighScores[i] && gameHighScoreNames[i] == "CPU"))
 			{
@@ -135,7 +135,7 @@ public class HighScoreHandler : MonoBehaviour
 	/// </summary>
 	public void GetScore(int index)
 	{
-		for (int i = 0; i < 10; i++)
+		for (int i = 0; i < numberOfScoresStored; i++)
 		{
 			Debug.Log(i + 1 + ": " + gameHighScores[i]);
 		}
