@@ -73,7 +73,7 @@ public class DynamicAds : MonoBehaviour {
 			meshRender.material.mainTexture = avHouseAd.image;
 			// Sized at 90% of the texture size, at 100 pixels per world unit; a 200 by 100 image
 			// on a 1 by 1 mesh gives a scale of 1.8 by 0.9.
-			Vector2 textureDimensions = new Vector2((float)avHouseAd.image.width * 0.9f, (float)avHouseAd.image.height * 0.9f);
+			Vector2 textureDimensions = new Vector2(avHouseAd.image.width * 0.9f, avHouseAd.image.height * 0.9f);
 			float scaleX = textureDimensions.x / (100f * meshRender.bounds.size.x);
 			float scaleY = textureDimensions.y / (100f * meshRender.bounds.size.y);
 			Vector3 scale = new Vector3(scaleX, scaleY, scaleY);
@@ -102,7 +102,7 @@ public class DynamicAds : MonoBehaviour {
 	private void OnMouseDown()
 	{
 		// Enlarges by 10% as press feedback; OnMouseUp restores the normal size.
-		base.gameObject.transform.localScale = largeScale;
+		gameObject.transform.localScale = largeScale;
 		if (loadedAd && meshRender.enabled)
 		{
 			// The stored advert URL is used as a store package id.
@@ -117,7 +117,7 @@ public class DynamicAds : MonoBehaviour {
 
 	private void OnMouseUp()
 	{
-		base.gameObject.transform.localScale = normalScale;
+		gameObject.transform.localScale = normalScale;
 	}
 
 	/// <summary>
@@ -187,7 +187,7 @@ public class DynamicAds : MonoBehaviour {
 	{
 		closeButton.SetActive(true);
 		Vector3 size = new Vector3(meshRender.bounds.size.x / 2f, meshRender.bounds.size.y / 2f, 0f);
-		Vector3 pos = new Vector3(base.transform.position.x, base.transform.position.y, closeButton.transform.position.z);
+		Vector3 pos = new Vector3(transform.position.x, transform.position.y, closeButton.transform.position.z);
 		// Places the close button at the advert's top-right corner, keeping its own depth.
 		closeButton.transform.position = pos + size;
 	}

@@ -46,7 +46,7 @@ public class EmailHandler : TaskLayer {
 			emptyText.text = emptyText.text + newChar;		
 		}
 		// Example: 10 letters typed out of 40 gives 0.25. Send appears only when all are shown.
-		float progress = (float)nextLetterIndex / (float)fullText.text.Length;
+		float progress = (float)nextLetterIndex / fullText.text.Length;
 		progressBar.SetProgress (progress);
 		if (progress >= 1f) {
 			SendButton.SetActive(true);

@@ -29,9 +29,8 @@ public class FaceMaskTask : Task {
 	}
 	private void updateRemovableObjects()
 	{
-		RaycastHit2D hit = new RaycastHit2D();
 		// A zero direction makes the 2D raycast a point test at the pointer's world position.
-		hit = Physics2D.Raycast(Camera.main.ScreenToWorldPoint(Input.mousePosition), Vector2.zero);
+		RaycastHit2D hit = Physics2D.Raycast(Camera.main.ScreenToWorldPoint(Input.mousePosition), Vector2.zero);
 		
 		if(hit)
 		{
@@ -85,7 +84,7 @@ public class FaceMaskTask : Task {
 
 		Debug.Log(" open task");
 		this.gameObject.SetActive(true);
-		base.gameObject.transform.position = startLocation.transform.position;
+		gameObject.transform.position = startLocation.transform.position;
 	}
 
 }

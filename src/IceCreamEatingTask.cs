@@ -29,8 +29,7 @@ public class IceCreamEatingTask : Task {
 	private void updateRemovableObjects()
 	{
 		bool complete= true;
-		RaycastHit2D hit = new RaycastHit2D();
-		hit = Physics2D.Raycast(Camera.main.ScreenToWorldPoint(Input.mousePosition), Vector2.zero);
+		RaycastHit2D hit = Physics2D.Raycast(Camera.main.ScreenToWorldPoint(Input.mousePosition), Vector2.zero);
 		
 		if(hit)
 		{
@@ -99,6 +98,6 @@ public class IceCreamEatingTask : Task {
 	{
 		Debug.Log(" open task");
 		this.gameObject.SetActive(true);
-		base.gameObject.transform.position = startLocation.transform.position;
+		gameObject.transform.position = startLocation.transform.position;
 	}
 }

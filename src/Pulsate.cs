@@ -11,6 +11,6 @@ public class Pulsate : MonoBehaviour {
 	private void Update()
 	{
 		float scale = Mathf.Lerp(1f, 1.4f, 0.5f + 0.5f * Mathf.Sin(Time.time));
-		base.transform.localScale = new Vector3(scale, scale, scale);
+		transform.localScale = new Vector3(scale, scale, scale);
 	}
 }

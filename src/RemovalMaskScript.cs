@@ -117,8 +117,8 @@ public class RemovalMaskScript : MonoBehaviour {
 		BoxCollider2D collider = faceMask.GetComponent <BoxCollider2D>();
 
 		// Left edge of the collider in the same 0..1 screen space: centre minus half its width.
-		float transformXin01 = faceMask.transform.transform.position.x / gameCam.ScreenExtents.width  + 0.5f - collider.size.x * 0.5f / gameCam.ScreenExtents.width;
-		float transformYin01 = faceMask.transform.transform.position.y / gameCam.ScreenExtents.height + 0.5f - collider.size.y * 0.5f / gameCam.ScreenExtents.height ;
+		float transformXin01 = faceMask.transform.position.x / gameCam.ScreenExtents.width  + 0.5f - collider.size.x * 0.5f / gameCam.ScreenExtents.width;
+		float transformYin01 = faceMask.transform.position.y / gameCam.ScreenExtents.height + 0.5f - collider.size.y * 0.5f / gameCam.ScreenExtents.height ;
 
 		// Position within the collider, 0 at its left edge and 1 at its right edge. Example:
 		// screen width 1024, collider width 512 centred at 0, hit x = 128 gives (0.625 - 0.25) /
@@ -153,8 +153,8 @@ public class RemovalMaskScript : MonoBehaviour {
 		newPixelRatioY = hitLocation.y / gameCam.ScreenExtents.height + 0.5f;
 		BoxCollider2D collider = faceMask.GetComponent <BoxCollider2D>();
 		
-		float transformXin01 = faceMask.transform.transform.position.x / gameCam.ScreenExtents.width  + 0.5f - collider.size.x * 0.5f / gameCam.ScreenExtents.width;
-		float transformYin01 = faceMask.transform.transform.position.y / gameCam.ScreenExtents.height + 0.5f - collider.size.y * 0.5f / gameCam.ScreenExtents.height ;
+		float transformXin01 = faceMask.transform.position.x / gameCam.ScreenExtents.width  + 0.5f - collider.size.x * 0.5f / gameCam.ScreenExtents.width;
+		float transformYin01 = faceMask.transform.position.y / gameCam.ScreenExtents.height + 0.5f - collider.size.y * 0.5f / gameCam.ScreenExtents.height ;
 		
 		float objectPixelRatioX = (newPixelRatioX - transformXin01)/ (collider.size.x  / gameCam.ScreenExtents.width);
 		float objectPixelRatioY = (newPixelRatioY - transformYin01)/ (collider.size.y / gameCam.ScreenExtents.height);
@@ -190,8 +190,8 @@ public class RemovalMaskScript : MonoBehaviour {
 			newPixelRatioX = hit.point.x / gameCam.ScreenExtents.width + 0.5f;
 			newPixelRatioY = hit.point.y / gameCam.ScreenExtents.height + 0.5f; 
 
-			float transformXin01 = faceMask.transform.transform.position.x / gameCam.ScreenExtents.width  + 0.5f - faceMask.collider.bounds.size.x* 0.5f / gameCam.ScreenExtents.width;
-			float transformYin01 = faceMask.transform.transform.position.y / gameCam.ScreenExtents.height + 0.5f - faceMask.collider.bounds.size.y * 0.5f / gameCam.ScreenExtents.height ;
+			float transformXin01 = faceMask.transform.position.x / gameCam.ScreenExtents.width  + 0.5f - faceMask.collider.bounds.size.x* 0.5f / gameCam.ScreenExtents.width;
+			float transformYin01 = faceMask.transform.position.y / gameCam.ScreenExtents.height + 0.5f - faceMask.collider.bounds.size.y * 0.5f / gameCam.ScreenExtents.height ;
 
 			objectPixelRatioX = (newPixelRatioX - transformXin01)/ (faceMask.collider.bounds.size.x  / gameCam.ScreenExtents.width);
 			objectPixelRatioY = (newPixelRatioY - transformYin01)/ (faceMask.collider.bounds.size.y / gameCam.ScreenExtents.height);

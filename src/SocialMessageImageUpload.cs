@@ -62,7 +62,7 @@ public class SocialMessageImageUpload : Task {
 							// progress 0.4.
 							string newMessage = message.Substring(0,typedLettersCount);
 							EmptyText.text = newMessage;
-							progressBar.SetProgress((float)typedLettersCount/(float)message.Length);
+							progressBar.SetProgress((float)typedLettersCount/message.Length);
 						}
 					}
 				}

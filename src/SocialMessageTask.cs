@@ -63,8 +63,8 @@ public class SocialMessageTask : Task {
 						// "Hel" and set progress to 3/5 = 0.6.
 						string tempMessage = message.Substring(0,typedLettersCount);
 						EmptyText.text = tempMessage;
-						// Casts keep the division from truncating to 0.
-						progressBar.SetProgress((float)typedLettersCount/(float)message.Length);
+						// The cast keeps the division from truncating to 0.
+						progressBar.SetProgress((float)typedLettersCount/message.Length);
 					}
 				}
 				
