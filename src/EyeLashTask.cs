@@ -24,7 +24,7 @@ public class EyeLashTask : Task {
 	void Update () {
 		if (hasFinishedTask==false) {
 						updateEyeLashes ();
-						hasFinishedTask = hasFinishedCurlers ();
+						hasFinishedTask = hasFinishedEyeLashes ();
 
 						if (hasFinishedTask) {
 								//Cleared task
@@ -81,7 +81,7 @@ public class EyeLashTask : Task {
 	/// <summary>
 	/// An empty lash list counts as finished.
 	/// </summary>
-	private bool hasFinishedCurlers() {
+	private bool hasFinishedEyeLashes() {
 		for (int i = 0; i < eyeLashes.Length; i++) {
 			if (eyelashesFinished [i]==false) {
 				return false;

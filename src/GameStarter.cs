@@ -24,9 +24,9 @@ public class GameStarter : MonoBehaviour
 		bool doNotShowDialog = false;
 		// The rating prompt appears once ever: on the third menu opening in a session, then the
 		// saved flag blocks it.
-		int showPopup = PlayerPrefs.GetInt("slacking7/ShownRating",0);
-		Debug.Log("show rating "+showPopup+","+popupVal);
-		if (showPopup == 0)
+		int shownRating = PlayerPrefs.GetInt("slacking7/ShownRating",0);
+		Debug.Log("show rating "+shownRating+","+popupVal);
+		if (shownRating == 0)
 		{
 			if (popupVal >= 2)
 			{

@@ -85,13 +85,13 @@ public class MoveObjectTask : Task {
 	}
 
 	private void updatePickedUpObjectsPosition() {
-		GameObject obje = objects [hasObjectNumbered];
+		GameObject anObject = objects [hasObjectNumbered];
 		// Placed objects stay where they were snapped.
 		if (objectsPlacedInArea [hasObjectNumbered]==false) {
 			// Uses gameCam, the same camera as picking, so the object tracks the cursor
 			// consistently.
 			Vector3 mousePoint = gameCam.camera.ScreenToWorldPoint( Input.mousePosition );
-			obje.transform.position = new Vector3 (mousePoint.x, mousePoint.y, obje.transform.position.z);
+			anObject.transform.position = new Vector3 (mousePoint.x, mousePoint.y, anObject.transform.position.z);
 		}
 	}
 
@@ -117,7 +117,7 @@ public class MoveObjectTask : Task {
 	}
 
 	private void checkIfObjectPlacedInArea(){
-		if (checkEggIsPlacedInArea (objects [hasObjectNumbered])) {
+		if (checkObjectIsPlacedInArea (objects [hasObjectNumbered])) {
 				SoundController.Instance.PlayClipImmediatley (SoundController.ClipName.taskClick);
 		} else {
 			// A missed drop sends the object back to its start.
@@ -134,7 +134,7 @@ public class MoveObjectTask : Task {
 		}
 
 	//checks to see if the objects is fully encompassed with in the area of the nest
-	private bool checkEggIsPlacedInArea(GameObject anObject) {
+	private bool checkObjectIsPlacedInArea(GameObject anObject) {
 		
 		// Only the object's centre point is tested, with z taken from the target so that depth
 		// never matters.
