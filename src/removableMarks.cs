@@ -26,12 +26,9 @@ public class removableMarks : MonoBehaviour {
 	{
 		if(hasFinishedRemoval == false)
 		{
-			if (hasFinishedRemoval == false)
-			{
-				print ("finised removal");
-				hasFinishedRemoval = true;
-				gameObject.SetActive (false);
-			}
+			print ("finised removal");
+			hasFinishedRemoval = true;
+			gameObject.SetActive (false);
 		}
 	}
 
