@@ -2,7 +2,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Jobs 5 to 10, 16, 40 and 41: the round, its panels, the boss, the girl, the timer and sound.
+/// The round, its panels, the boss, the girl, the timer and sound.
 /// </summary>
 public class RoundTests
 {

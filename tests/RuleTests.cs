@@ -2,7 +2,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The rules the jobs rest on, and their mistakes.
+/// The rules the game rests on, and their mistakes.
 /// </summary>
 public class RuleTests
 {

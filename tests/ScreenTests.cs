@@ -2,7 +2,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Jobs 1 to 4 and 11 to 15: the menu, its screens, the end screen and the adverts.
+/// The menu, its screens, the end screen and the adverts.
 /// </summary>
 public class ScreenTests
 {

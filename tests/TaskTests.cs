@@ -2,7 +2,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Jobs 17 to 39: each task panel played to its end. A task's points are those of its number:
+/// Each task panel played to its end. A task's points are those of its number:
 /// 1500, 1500, 1500, 2000, 2500, 1200, 2000, 1000.
 /// </summary>
 public class TaskTests
